@@ -272,7 +272,7 @@ public class BattleController : MonoBehaviour
     /// Clearing every Stats frees the slots that PassarEntity searches. HP and MP are saved before
     /// the battle object is hidden.
     /// </summary>
-    void DesabilitarBattle()
+    public void DesabilitarBattle()
     {
         for (int i = 0; i < EnemieControllers.Length; i++)
         {

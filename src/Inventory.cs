@@ -543,7 +543,7 @@ public class Inventory : MonoBehaviour
         {
             if (inventorySlots[i].MyItem == null)
             {
-                if (quant < item.NumberStack)
+                if (quant <= item.NumberStack)
                     return true;
                 else
                     quant -= item.NumberStack;

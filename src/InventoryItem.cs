@@ -227,7 +227,7 @@ public class InventoryItem : MonoBehaviour, IPointerClickHandler, IDragHandler
         bool itemUsado = false;
         for(int i = 0; i < MyItem.Efeitos.Count; i++)
         {
-            ItemEfeitos efeito = MyItem.Efeitos[i];
+            Item.EfeitosItem efeito = MyItem.Efeitos[i];
 
             switch (efeito.ParamEfeito)
             {

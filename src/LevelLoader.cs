@@ -1,6 +1,7 @@
 /*
- * Loads a scene by build index with LoadSceneAsync inside a coroutine, and hides originalScreen as
- * soon as the load begins.
+ * Loads a scene by build index with LoadSceneAsync inside a coroutine: as soon as the load begins it
+ * hides originalScreen, shows loadingScreen, and hands the progress to the slider and, as a
+ * percentage, to the text.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -32,10 +33,13 @@ public class LevelLoader : MonoBehaviour
     {
         AsyncOperation operation = SceneManager.LoadSceneAsync(sceneIndex);
         originalScreen.SetActive(false);
+        loadingScreen.SetActive(true);
         // Yields one frame per pass until the operation finishes.
         while(!operation.isDone)
         {
             float progress = Mathf.Clamp01(operation.progress / 0.9f);
+            loadingSlider.value = progress;
+            progressText.text = Mathf.RoundToInt(progress * 100f) + "%";
             yield return null;
         }
     } 

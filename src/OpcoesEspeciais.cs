@@ -1,0 +1,11 @@
+/// <summary>
+/// What a conversation opens when it ends; Nenhuma opens nothing.
+/// </summary>
+public enum OpcoesEspeciais
+{
+    Nenhuma,
+    Forja,
+    Loja,
+    LojaComprar,
+    lojaVender
+}

@@ -184,10 +184,10 @@ namespace Example
             GameObject mercador = Npc("Mercador", -3, dialogo, assets.Mercador, OpcoesEspeciais.Loja, assets);
             var compra = mercador.AddComponent<LojaCompraCreater>();
             compra.Itens = assets.Venda;
-            compra.PrefabLoja = ShopPrefab("LojaCompra", true);
+            compra.PrefabLoja = ShopPrefab("LojaCompra", true, assets);
             var venda = mercador.AddComponent<LojaCreatorVenda>();
             venda.TipoLoja = MaterialVenda.Metal;
-            venda.PrefabLoja = ShopPrefab("LojaVenda", false);
+            venda.PrefabLoja = ShopPrefab("LojaVenda", false, assets);
         }
 
         static GameObject ForgePrefab()
@@ -224,7 +224,7 @@ namespace Example
         }
 
         // The buy shop and the sell shop share their layout; only the controllers differ.
-        static GameObject ShopPrefab(string name, bool compra)
+        static GameObject ShopPrefab(string name, bool compra, Assets assets)
         {
             GameObject canvas = Prefab(name);
             canvas.AddComponent<Canvas>();
@@ -239,7 +239,7 @@ namespace Example
             Button mais = Button(canvas.transform, "+"), menos = Button(canvas.transform, "-");
 
             GameObject row = Prefab("Linha");
-            row.AddComponent<Image>();
+            row.AddComponent<Image>().sprite = assets.Sprite("linha");
             Image icone = Image(row.transform, "Icone");
             TextMeshProUGUI[] r = Texts(row.transform, "Nome", "Preco", "Possui", "Quantidade");
             if (compra)

@@ -15,11 +15,11 @@ namespace Game.Tests
             host.Run("click Opcoes", "wait 0.2");
             Assert.Contains("Telaopcoes", host.Show());
             host.Run("click Telaopcoes/Voltar", "wait 0.2");
-            Assert.Contains("Telaopcoes", host.Show());
+            string options = host.Show();
+            Assert.Contains("Telaopcoes", options);
+            Assert.Contains("sounds: voltar", options);
             host.Run("wait 0.3");
-            string title = host.Show();
-            Assert.DoesNotContain("Telaopcoes", title);
-            Assert.Contains("sounds: voltar", title);
+            Assert.DoesNotContain("Telaopcoes", host.Show());
 
             host.Run("click Novo Jogo", "wait 0.1");
             string opening = host.Show();

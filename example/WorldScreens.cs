@@ -180,7 +180,7 @@ namespace Example
         {
             var forja = Npc("Ferreiro", 3, dialogo, assets.Ferreiro, OpcoesEspeciais.Forja, assets).AddComponent<ForjaCreater>();
             forja.Recipes = assets.Receitas;
-            forja.PrefabForja = ForgePrefab();
+            forja.PrefabForja = ForgePrefab(assets);
             GameObject mercador = Npc("Mercador", -3, dialogo, assets.Mercador, OpcoesEspeciais.Loja, assets);
             var compra = mercador.AddComponent<LojaCompraCreater>();
             compra.Itens = assets.Venda;
@@ -190,10 +190,11 @@ namespace Example
             venda.PrefabLoja = ShopPrefab("LojaVenda", false, assets);
         }
 
-        static GameObject ForgePrefab()
+        static GameObject ForgePrefab(Assets assets)
         {
             GameObject canvas = Prefab("Forja");
             canvas.AddComponent<Canvas>();
+            canvas.AddComponent<Image>().sprite = assets.Sprite("fundo_forja");
             GameObject receitas = Obj("Receitas", canvas.transform);
             var scroll = receitas.AddComponent<ScrollRect>();
             var adjust = receitas.AddComponent<ForjaAdjust>();
@@ -228,6 +229,7 @@ namespace Example
         {
             GameObject canvas = Prefab(name);
             canvas.AddComponent<Canvas>();
+            canvas.AddComponent<Image>().sprite = assets.Sprite("fundo_loja");
             var adjust = canvas.AddComponent<LojaAdjust>();
             adjust.playerInput = canvas.AddComponent<PlayerInput>();
             GameObject itens = Obj("Itens", canvas.transform);

@@ -138,7 +138,7 @@ namespace Game.Tests
             Play.Give(3);
             Play.Give(4);
             Assert.Equal(2, Inventory.Singleton.ListarItemUso(false).Length);
-            Assert.Equal(1, Inventory.Singleton.ListarItemUso(true).Length);
+            Assert.Single(Inventory.Singleton.ListarItemUso(true));
         }
 
         [Fact]

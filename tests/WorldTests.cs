@@ -130,24 +130,26 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void StacksFillUpToTheLimitAndMergeOnDrop()
+        public void StacksFillUpToTheLimitAndMergeOrMoveUnitsOnDrop()
         {
             Host host = Play.World();
             host.Run("action AbrirMenu", "click Inventario", "wait 0.2");
             Play.Give(1, 7);
             Assert.Contains("Quant \"5\"", host.Show("Slot1"));
             Assert.Contains("Quant \"2\"", host.Show("Slot2"));
-            host.Run("drag Slot2/Item(Clone)", "click Slot1");
-            Assert.Contains("Quant \"5\"", host.Show("Slot1"));
-
-            host = Play.World();
-            host.Run("action AbrirMenu", "click Inventario", "wait 0.2");
-            Play.Give(1, 7);
-            for (int i = 0; i < 3; i++) Inventory.Singleton.CriarItem(1, 1);
+            Inventory.Singleton.CriarItem(1, 3);
             host.Run("drag Slot2/Item(Clone)", "click Slot1");
             Assert.Contains("Quant \"4\"", host.Show("Slot1"));
             Assert.DoesNotContain("Item(Clone)", host.Show("Slot2"));
             Assert.Equal(4, Inventory.Singleton.ProcurarItens(1));
+
+            host = Play.World();
+            host.Run("action AbrirMenu", "click Inventario", "wait 0.2");
+            Play.Give(1, 7);
+            Inventory.Singleton.CriarItem(1, 1);
+            host.Run("drag Slot2/Item(Clone)", "click Slot1");
+            Assert.Contains("Quant \"5\"", host.Show("Slot1"));
+            Assert.Equal(5, Inventory.Singleton.ProcurarItens(1));
         }
 
         [Fact]

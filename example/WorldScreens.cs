@@ -244,26 +244,18 @@ namespace Example
             row.AddComponent<Image>().sprite = assets.Sprite("linha");
             Image icone = Image(row.transform, "Icone");
             TextMeshProUGUI[] r = Texts(row.transform, "Nome", "Preco", "Possui", "Quantidade");
-            if (compra)
+            MonoBehaviour loja = compra ? itens.AddComponent<LojaComprarController>() : itens.AddComponent<LojaVenderController>();
+            MonoBehaviour linha = compra ? row.AddComponent<ItemComprarController>() : row.AddComponent<ItemVenderController>();
+            foreach (var (field, value) in new (string, object)[]
             {
-                var loja = itens.AddComponent<LojaComprarController>();
-                (loja.GoldPlayerText, loja.PanelDesc, loja.imagemDesc, loja.Adicionar, loja.Diminiur) = (gold, panel, imagem, mais, menos);
-                (loja.DescNome, loja.DescDesc, loja.DescGold, loja.DescQuant) = (d[0], d[1], d[2], d[3]);
-                Button(canvas.transform, "Comprar", loja.FinalizarTodasCompras);
-                var linha = row.AddComponent<ItemComprarController>();
-                (linha.Image, linha.NomeItem, linha.GoldLabel, linha.QuantidadePossuida, linha.QuantidadeAdicionada) = (icone, r[0], r[1], r[2], r[3]);
-                loja.PrefabItem = row;
-            }
-            else
-            {
-                var loja = itens.AddComponent<LojaVenderController>();
-                (loja.GoldPlayerText, loja.PanelDesc, loja.imagemDesc, loja.Adicionar, loja.Diminiur) = (gold, panel, imagem, mais, menos);
-                (loja.DescNome, loja.DescDesc, loja.DescGold, loja.DescQuant) = (d[0], d[1], d[2], d[3]);
-                Button(canvas.transform, "Vender", loja.FinalizarTodasAsVendas);
-                var linha = row.AddComponent<ItemVenderController>();
-                (linha.Image, linha.NomeItem, linha.GoldLabel, linha.QuantidadePossuida, linha.QuantidadeAdicionada) = (icone, r[0], r[1], r[2], r[3]);
-                loja.PrefabItem = row;
-            }
+                ("GoldPlayerText", gold), ("PanelDesc", panel), ("imagemDesc", imagem), ("Adicionar", mais), ("Diminiur", menos),
+                ("DescNome", d[0]), ("DescDesc", d[1]), ("DescGold", d[2]), ("DescQuant", d[3]), ("PrefabItem", row),
+            })
+                Set(loja, field, value);
+            foreach (var (field, value) in new (string, object)[] { ("Image", icone), ("NomeItem", r[0]), ("GoldLabel", r[1]), ("QuantidadePossuida", r[2]), ("QuantidadeAdicionada", r[3]) })
+                Set(linha, field, value);
+            UnityEngine.Events.UnityAction finalizar = compra ? ((LojaComprarController)loja).FinalizarTodasCompras : ((LojaVenderController)loja).FinalizarTodasAsVendas;
+            Button(canvas.transform, compra ? "Comprar" : "Vender", finalizar);
             Button(canvas.transform, "Fechar", adjust.Fechar);
             return canvas;
         }

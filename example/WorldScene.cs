@@ -56,12 +56,6 @@ namespace Example
             return texts;
         }
 
-        static Button Plus(Transform parent, string name, UnityAction mais, UnityAction menos)
-        {
-            Button(parent, "-" + name, menos);
-            return Button(parent, "+" + name, mais);
-        }
-
         static void World(Assets assets)
         {
             GameObject heroi = Obj("Heroi");

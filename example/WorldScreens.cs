@@ -2,6 +2,7 @@
 // shops): built in code with the fields a scene or prefab file would hold.
 using TMPro;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.InputSystem;
 using UnityEngine.UI;
 using static Example.Build;
@@ -19,18 +20,17 @@ namespace Example
             view.statusScreen = tela;
             TextMeshProUGUI[] t = Texts(tela.transform, "Nome", "Elemento", "Titulo", "Nivel", "Gold", "Xp", "Pontos");
             (view.nome, view.elemento, view.titulo, view.nivel, view.gold, view.xp, view.pd) = (t[0], t[1], t[2], t[3], t[4], t[5], t[6]);
-            view.HpText = Text(tela.transform, "Hp");
-            Plus(tela.transform, "Hp", view.AumentarVida, view.DiminuirVida);
-            view.MpText = Text(tela.transform, "Mp");
-            Plus(tela.transform, "Mp", view.AumentarEnergia, view.DiminuirEnergia);
-            view.forca = Text(tela.transform, "Forca");
-            Plus(tela.transform, "Forca", view.AumentarForca, view.DiminuirForca);
-            view.dmg = Text(tela.transform, "Dmg");
-            Plus(tela.transform, "Dmg", view.AumentarDmg, view.DiminuirDmg);
-            view.defesa = Text(tela.transform, "Defesa");
-            Plus(tela.transform, "Defesa", view.AumentarDefesa, view.DiminuirDefesa);
-            view.velocidade = Text(tela.transform, "Velocidade");
-            Plus(tela.transform, "Velocidade", view.AumentarVelocidade, view.DiminuirVelocidade);
+            foreach (var (name, field, mais, menos) in new (string, string, UnityAction, UnityAction)[]
+            {
+                ("Hp", "HpText", view.AumentarVida, view.DiminuirVida), ("Mp", "MpText", view.AumentarEnergia, view.DiminuirEnergia),
+                ("Forca", "forca", view.AumentarForca, view.DiminuirForca), ("Dmg", "dmg", view.AumentarDmg, view.DiminuirDmg),
+                ("Defesa", "defesa", view.AumentarDefesa, view.DiminuirDefesa), ("Velocidade", "velocidade", view.AumentarVelocidade, view.DiminuirVelocidade),
+            })
+            {
+                Set(view, field, Text(tela.transform, name));
+                Button(tela.transform, "-" + name, menos);
+                Button(tela.transform, "+" + name, mais);
+            }
             Button(tela.transform, "Confirmar", fx.TocarSom, view.Confirmar);
             Button(tela.transform, "Cancelar", fx.TocarSom, view.Cancelar);
             Button(tela.transform, "+XP", status.AumentarXp);
@@ -38,7 +38,7 @@ namespace Example
             Back(tela, view.Voltar, fx, assets);
         }
 
-        static void Back(GameObject tela, UnityEngine.Events.UnityAction back, Efeitos fx, Assets assets)
+        static void Back(GameObject tela, UnityAction back, Efeitos fx, Assets assets)
         {
             var voltar = tela.AddComponent<VoltarCod>();
             voltar.backButton = BackButton(tela.transform, assets, fx, back);
@@ -254,7 +254,7 @@ namespace Example
                 Set(loja, field, value);
             foreach (var (field, value) in new (string, object)[] { ("Image", icone), ("NomeItem", r[0]), ("GoldLabel", r[1]), ("QuantidadePossuida", r[2]), ("QuantidadeAdicionada", r[3]) })
                 Set(linha, field, value);
-            UnityEngine.Events.UnityAction finalizar = compra ? ((LojaComprarController)loja).FinalizarTodasCompras : ((LojaVenderController)loja).FinalizarTodasAsVendas;
+            UnityAction finalizar = compra ? ((LojaComprarController)loja).FinalizarTodasCompras : ((LojaVenderController)loja).FinalizarTodasAsVendas;
             Button(canvas.transform, compra ? "Comprar" : "Vender", finalizar);
             Button(canvas.transform, "Fechar", adjust.Fechar);
             return canvas;

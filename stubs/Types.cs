@@ -120,7 +120,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None, Escape, UpArrow, DownArrow, LeftArrow, RightArrow, Return, Space
+        None, Escape, UpArrow, DownArrow
     }
 
     public static class Input
@@ -173,7 +173,7 @@ namespace UnityEngine
 
     public enum FullScreenMode
     {
-        ExclusiveFullScreen, FullScreenWindow, MaximizedWindow, Windowed
+        ExclusiveFullScreen, FullScreenWindow, Windowed
     }
 
     public static class Screen
@@ -216,8 +216,6 @@ namespace UnityEngine
         internal string state = "";
         public void SetFloat(string name, float value) => parameters[name] = value;
         public void SetBool(string name, bool value) => parameters[name] = value;
-        public float GetFloat(string name) => parameters.TryGetValue(name, out object v) ? (float)v : 0f;
-        public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && (bool)v;
         public void Play(string stateName) => state = stateName;
     }
 
@@ -228,7 +226,6 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         internal static readonly List<string> played = new List<string>();
-        public AudioClip clip;
         public void PlayOneShot(AudioClip clip) => played.Add(clip.name);
     }
 

@@ -296,7 +296,7 @@ public class Inventory : MonoBehaviour
                     status -= bonus;
 
                     //Subtrai o bonus do valor adquirido
-                    StatusPersonagem.PerForca[indice] = Mathf.CeilToInt(status * 100);
+                    StatusPersonagem.PerForca[indice] = Mathf.RoundToInt(status * 100);
 
                     break;
 
@@ -317,7 +317,7 @@ public class Inventory : MonoBehaviour
                     status1 -= bonus1;
 
                     //Subtrai o bonus do valor adquirido
-                    StatusPersonagem.PerDmg[indice] = Mathf.CeilToInt(status1 * 100);
+                    StatusPersonagem.PerDmg[indice] = Mathf.RoundToInt(status1 * 100);
 
                     break;
 
@@ -338,7 +338,7 @@ public class Inventory : MonoBehaviour
                     status2 -= bonus2;
 
                     //Subtrai o bonus do valor adquirido
-                    StatusPersonagem.PerDefesa[indice] = Mathf.CeilToInt(status2 * 100);
+                    StatusPersonagem.PerDefesa[indice] = Mathf.RoundToInt(status2 * 100);
 
                     break;
 
@@ -358,7 +358,7 @@ public class Inventory : MonoBehaviour
                         status3 -= bonus3;
 
                         //Subtrai o bonus do valor adquirido
-                        StatusPersonagem.PerVelocidade[indice] = Mathf.CeilToInt(status3 * 100);
+                        StatusPersonagem.PerVelocidade[indice] = Mathf.RoundToInt(status3 * 100);
                     }
 
                     break;
@@ -393,7 +393,7 @@ public class Inventory : MonoBehaviour
                     status += bonus;
 
                     //Soma o valor adquirido mais o bonus
-                    StatusPersonagem.PerForca[indice] = Mathf.CeilToInt(status * 100);
+                    StatusPersonagem.PerForca[indice] = Mathf.RoundToInt(status * 100);
 
                     break;
 
@@ -410,7 +410,7 @@ public class Inventory : MonoBehaviour
                     status1 += bonus1;
 
                     //Soma o valor adquirido mais o bonus
-                    StatusPersonagem.PerDmg[indice] = Mathf.CeilToInt(status1 * 100);
+                    StatusPersonagem.PerDmg[indice] = Mathf.RoundToInt(status1 * 100);
 
                     break;
 
@@ -427,7 +427,7 @@ public class Inventory : MonoBehaviour
                     status2 += bonus2;
 
                     //Soma o valor adquirido mais o bonus
-                    StatusPersonagem.PerDefesa[indice] = Mathf.CeilToInt(status2 * 100);
+                    StatusPersonagem.PerDefesa[indice] = Mathf.RoundToInt(status2 * 100);
 
                     break;
 
@@ -444,7 +444,7 @@ public class Inventory : MonoBehaviour
                     status3 += bonus3;
 
                     //Soma o valor adquirido mais o bonus
-                    StatusPersonagem.PerVelocidade[indice] = Mathf.CeilToInt(status3 * 100);
+                    StatusPersonagem.PerVelocidade[indice] = Mathf.RoundToInt(status3 * 100);
 
                     break;
             }

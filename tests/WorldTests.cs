@@ -165,6 +165,8 @@ namespace Game.Tests
             Assert.Equal(Mathf.CeilToInt(StatusPersonagem.Defesa * 1.15f), StatusPersonagem.DefesaFinal);
             Assert.Equal((6, 7), (StatusPersonagem.idSword, StatusPersonagem.idHead));
             Assert.Contains("espada_ferro", host.Show("Slots"));
+            host.Run("rclick Cabeca/Item(Clone)", "click Desequipar");
+            Assert.Equal(StatusPersonagem.Defesa, StatusPersonagem.DefesaFinal);
         }
 
         [Fact]

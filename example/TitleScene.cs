@@ -165,6 +165,7 @@ namespace Example
             Slider VolumeSlider(string name, string key, UnityAction set)
             {
                 Slider slider = Slider(som.transform, name);
+                slider.minValue = 0.0001f;
                 var color = slider.gameObject.AddComponent<ChangeColor>();
                 Set(color, "Texto", Label(slider.transform, "Texto", Tela, key));
                 Set(color, "Corpadrao", Color.white);

@@ -45,7 +45,6 @@ namespace Example
             loader.loadingScreen.AddComponent<Image>().sprite = assets.Sprite("tela_carregando");
             loader.loadingScreen.SetActive(false);
             loader.loadingSlider = Slider(loader.loadingScreen.transform, "Progresso");
-            loader.loadingSlider.minValue = 0;
             loader.progressText = Text(loader.loadingScreen.transform, "Porcentagem");
         }
 

@@ -296,9 +296,7 @@ namespace UnityEngine.Localization.Components
         void Refresh()
         {
             TMPro.TMP_Text label = GetComponent<TMPro.TMP_Text>();
-            if (label != null && TableEntryIsSet()) label.text = StringReference.GetLocalizedString();
+            if (label != null && StringReference.TableEntryReference.key != null) label.text = StringReference.GetLocalizedString();
         }
-
-        bool TableEntryIsSet() => StringReference.TableEntryReference.key != null;
     }
 }

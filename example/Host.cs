@@ -61,6 +61,12 @@ namespace Example
 
         public string Do(string line)
         {
+            try { return Run(line); }
+            catch (FormatException) { return $"cannot read a number in '{line.Trim()}'\n"; }
+        }
+
+        string Run(string line)
+        {
             string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0) return "";
             string rest = string.Join(" ", words.Skip(1));
@@ -84,6 +90,7 @@ namespace Example
                     if ((target = Find(rest, ref output)) != null) EventSystem.Hover(target);
                     break;
                 case "key":
+                    if (!Enum.GetNames<KeyCode>().Contains(rest)) return $"cannot read key '{rest}'\n";
                     Input.keysDown.Add(Enum.Parse<KeyCode>(rest));
                     break;
                 case "action":

@@ -81,7 +81,7 @@ namespace Example
             Label(Button(pausa.transform, "Status", fx.TocarSom, view.AbrirStatus).transform, "Texto", "PlayerMenu", "Status");
             Label(Button(pausa.transform, "Inventario", fx.TocarSom, view.AbrirInventario).transform, "Texto", "PlayerMenu", "Inventario");
             Label(Button(pausa.transform, "Opcoes", fx.TocarSom, () => mf.AbrirOpcoes(-5)).transform, "Texto", "PlayerMenu", "Opcoes");
-            Label(Button(pausa.transform, "Sair", fx.TocarSom, () => mf.SairGame(0)).transform, "Texto", "PlayerMenu", "Sair");
+            Label(Button(pausa.transform, "Sair", fx.TocarSom, player.OnSair, () => mf.SairGame(0)).transform, "Texto", "PlayerMenu", "Sair");
             player.playerMenu = pausa;
             player.Config = Child(ui, "Telaopcoes");
             player.Geral = Child(ui, "Telageral");

@@ -127,6 +127,9 @@ namespace Game.Tests
             Assert.Contains("-- scene 0", title);
             Assert.Contains("Novo Jogo", title);
             Assert.Null(Play.Find<PlayerController>());
+            host.Run("click Novo Jogo", "wait 0.1", "click Pular", "wait 0.1");
+            host.Walk(1, 0, 0.2f);
+            Assert.True(Play.Find<PlayerController>().transform.position.x > 0.5f);
         }
 
         [Fact]

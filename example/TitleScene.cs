@@ -41,8 +41,7 @@ namespace Example
             Efeitos fx = Sounds(assets);
             GameObject menu = Obj("Menu");
             menu.AddComponent<Canvas>();
-            GameObject telaMenu = Obj("TelaMenu", menu.transform);
-            telaMenu.AddComponent<Image>().sprite = assets.Sprite("fundo_titulo");
+            GameObject telaMenu = Image(menu.transform, "TelaMenu", assets.Sprite("fundo_titulo")).gameObject;
             MenuFunctions mf = Options(menu, telaMenu, true, fx, assets);
             Text(telaMenu.transform, "Titulo", "Lenda");
 
@@ -116,8 +115,7 @@ namespace Example
             Set(mf, "tocadorEfeito", fx.gameObject);
             Set(mf, "resets", new Button[0]);
 
-            GameObject opcoes = Obj("Telaopcoes", root.transform);
-            opcoes.AddComponent<Image>().sprite = assets.Sprite("fundo_opcoes");
+            GameObject opcoes = Image(root.transform, "Telaopcoes", assets.Sprite("fundo_opcoes")).gameObject;
             var config = opcoes.AddComponent<NavegacaoConfig>();
             config.buttons = new[]
             {
@@ -131,8 +129,7 @@ namespace Example
             config.playerInput = PageInput(opcoes, config.Navega, config.ListenForEscapeKey);
             Set(mf, "Telaopcoes", opcoes);
 
-            GameObject geral = Obj("Telageral", root.transform);
-            geral.AddComponent<Image>().sprite = assets.Sprite("fundo_opcoes");
+            GameObject geral = Image(root.transform, "Telageral", assets.Sprite("fundo_opcoes")).gameObject;
             var resolucao = geral.AddComponent<NavegacaoResolucao>();
             Button resRow = MenuButton(geral.transform, "Resolucao", "Resolucao");
             Button(resRow.transform, "Left Re", fx.TocarSom, mf.ResLeft);
@@ -159,8 +156,7 @@ namespace Example
             resolucao.playerInput = PageInput(geral, resolucao.Navega, resolucao.VoltarDaResolucao);
             Set(mf, "Telageral", geral);
 
-            GameObject som = Obj("Telasom", root.transform);
-            som.AddComponent<Image>().sprite = assets.Sprite("fundo_opcoes");
+            GameObject som = Image(root.transform, "Telasom", assets.Sprite("fundo_opcoes")).gameObject;
             var audio = som.AddComponent<NavegacaoAudio>();
             Slider VolumeSlider(string name, string key, UnityAction set)
             {
@@ -188,8 +184,7 @@ namespace Example
             Set(volume, "sliderfeito", audio.buttons[2]);
             Set(mf, "Telasom", som);
 
-            GameObject controles = Obj("Telacontroles", root.transform);
-            controles.AddComponent<Image>().sprite = assets.Sprite("fundo_opcoes");
+            GameObject controles = Image(root.transform, "Telacontroles", assets.Sprite("fundo_opcoes")).gameObject;
             var navControles = controles.AddComponent<NavegacaoControles>();
             var scroll = controles.AddComponent<ScrollRectController>();
             GameObject lista = Obj("Lista", controles.transform);

@@ -41,8 +41,7 @@ namespace Example
             loader.originalScreen = Obj("Tela", root.transform);
             Button(loader.originalScreen.transform, "Pular", () => cena.MudarCena(2));
             Button(loader.originalScreen.transform, "Continuar", () => loader.LoadLevel(2));
-            loader.loadingScreen = Obj("Carregando", root.transform);
-            loader.loadingScreen.AddComponent<Image>().sprite = assets.Sprite("tela_carregando");
+            loader.loadingScreen = Image(root.transform, "Carregando", assets.Sprite("tela_carregando")).gameObject;
             loader.loadingScreen.SetActive(false);
             loader.loadingSlider = Slider(loader.loadingScreen.transform, "Progresso");
             loader.progressText = Text(loader.loadingScreen.transform, "Porcentagem");
@@ -74,8 +73,7 @@ namespace Example
             GameObject ui = Obj("UI");
             ui.AddComponent<Canvas>();
             Efeitos fx = Sounds(assets);
-            GameObject pausa = Obj("MenuPausa", ui.transform);
-            pausa.AddComponent<Image>().sprite = assets.Sprite("fundo_pausa");
+            GameObject pausa = Image(ui.transform, "MenuPausa", assets.Sprite("fundo_pausa")).gameObject;
             MenuFunctions mf = Options(ui, pausa, false, fx, assets);
             var view = ui.AddComponent<StatusView>();
             Label(Button(pausa.transform, "Status", fx.TocarSom, view.AbrirStatus).transform, "Texto", "PlayerMenu", "Status");

@@ -13,8 +13,7 @@ namespace Example
     {
         static void StatusScreen(GameObject ui, StatusView view, StatusPersonagem status, GameObject pausa, Efeitos fx, Assets assets)
         {
-            GameObject tela = Obj("TelaStatus", ui.transform);
-            tela.AddComponent<Image>().sprite = assets.Sprite("fundo_status");
+            GameObject tela = Image(ui.transform, "TelaStatus", assets.Sprite("fundo_status")).gameObject;
             tela.SetActive(false);
             view.menuPlayer = pausa;
             view.statusScreen = tela;
@@ -47,8 +46,7 @@ namespace Example
 
         static Inventory InventoryScreen(GameObject ui, StatusView view, GameObject pausa, Efeitos fx, Assets assets)
         {
-            GameObject tela = Obj("TelaInventario", ui.transform);
-            tela.AddComponent<Image>().sprite = assets.Sprite("fundo_inventario");
+            GameObject tela = Image(ui.transform, "TelaInventario", assets.Sprite("fundo_inventario")).gameObject;
             tela.SetActive(false);
             view.InventoryScreen = tela;
             var inventory = tela.AddComponent<Inventory>();
@@ -116,8 +114,7 @@ namespace Example
         static BattleController BattleScreen(GameObject ui, Assets assets)
         {
             var battle = Obj("ControleBatalha", ui.transform).AddComponent<BattleController>();
-            GameObject tela = Obj("Batalha", ui.transform);
-            tela.AddComponent<Image>().sprite = assets.Sprite("fundo_batalha");
+            GameObject tela = Image(ui.transform, "Batalha", assets.Sprite("fundo_batalha")).gameObject;
             tela.SetActive(false);
             Set(battle, "Battle", tela);
             battle.EnemieControllers = new EntityBattleController[3];

@@ -55,8 +55,7 @@ namespace Example
             foreach (PlayerController hero in UnityEngine.Object.FindObjectsOfType<PlayerController>())
                 foreach (GameObject npc in Engine.Active().Where(g => g.CompareTag("Npc")).ToList())
                     if ((hero.transform.position - npc.transform.position).magnitude <= 1.001f)
-                        foreach (MonoBehaviour script in hero.gameObject.components.OfType<MonoBehaviour>().ToList())
-                            if (script.isActiveAndEnabled) Engine.Call(script, "OnCollisionStay2D", new Collision2D(npc));
+                        Engine.Send(hero.gameObject, "OnCollisionStay2D", new Collision2D(npc));
         }
 
         public string Do(string line)

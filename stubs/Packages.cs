@@ -161,8 +161,7 @@ namespace UnityEngine.InputSystem
             {
                 if (!input.isActiveAndEnabled || !input.actions.actions.TryGetValue(name, out InputAction action) || !action.enabled) continue;
                 action.performedFrame = Time.frameCount + 1;
-                foreach (MonoBehaviour script in input.gameObject.components.OfType<MonoBehaviour>().ToList())
-                    if (script.isActiveAndEnabled) Engine.Call(script, "On" + name, new InputValue { value = value });
+                Engine.Send(input.gameObject, "On" + name, new InputValue { value = value });
                 action.performed.Invoke(new InputAction.CallbackContext { performed = true, value = value });
             }
         }

@@ -138,6 +138,7 @@ namespace Example
         static void SetValue(GameObject target, string value)
         {
             if (target.GetComponent<Slider>() is Slider slider) slider.value = Number(value);
+            else if (target.GetComponent<Scrollbar>() is Scrollbar bar) bar.value = Number(value);
             else if (target.GetComponent<TMP_Dropdown>() is TMP_Dropdown dropdown) dropdown.value = int.Parse(value);
         }
 

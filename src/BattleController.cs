@@ -116,7 +116,7 @@ public class BattleController : MonoBehaviour
             
         }
 
-        if(Player.Entity.HpAtual>0)
+        if(Player.Entity.HpAtual>0 && Enemie1.Stats.HpAtual>0)
         {
             float Step = Enemie1.Stats.Str*0;
             float dano = Step - Player.Entity.Def;

@@ -383,9 +383,7 @@ public class Inventory : MonoBehaviour
 
                     //Pegando o atributo correspondente e passando de int para float, e removendo os 0
                     var dados = StatusPersonagem.PerForca[indice];
-                    // Integer division happens here before the float conversion, so a stored 150
-                    // becomes 1, not 1.5, and the remainder is dropped.
-                    status = dados / 100;
+                    status = dados / 100f;
 
                     //Passando o bonus de int para float e removendo os 0
                     var bonus = item.MyItem.Efeitos[i].ValorEfeito / 100f;
@@ -402,7 +400,7 @@ public class Inventory : MonoBehaviour
 
                     //Pegando o atributo correspondente e passando de int para float, e removendo os 0
                     var dados1 = StatusPersonagem.PerDmg[indice];
-                    status1 = dados1 / 100;
+                    status1 = dados1 / 100f;
 
                     //Passando o bonus de int para float e removendo os 0
                     var bonus1 = item.MyItem.Efeitos[i].ValorEfeito / 100f;
@@ -419,7 +417,7 @@ public class Inventory : MonoBehaviour
 
                     //Pegando o atributo correspondente e passando de int para float, e removendo os 0
                     var dados2 = StatusPersonagem.PerDefesa[indice];
-                    status2 = dados2 / 100;
+                    status2 = dados2 / 100f;
 
                     //Passando o bonus de int para float e removendo os 0
                     var bonus2 = item.MyItem.Efeitos[i].ValorEfeito / 100f;
@@ -436,7 +434,7 @@ public class Inventory : MonoBehaviour
 
                     //Pegando o atributo correspondente e passando de int para float, e removendo os 0
                     var dados3 = StatusPersonagem.PerVelocidade[indice];
-                    status3 = dados3 / 100;
+                    status3 = dados3 / 100f;
 
                     //Passando o bonus de int para float e removendo os 0
                     var bonus3 = item.MyItem.Efeitos[i].ValorEfeito / 100f;

@@ -301,6 +301,7 @@ public class InventoryItem : MonoBehaviour, IPointerClickHandler, IDragHandler
     public void DescartarTudo()
     {
         ActiveSlot.MyItem = null;
+        controleDescricao.DesativarBotoes();
         Destroy(gameObject);
     }
 
@@ -330,6 +331,7 @@ public class InventoryItem : MonoBehaviour, IPointerClickHandler, IDragHandler
             }
 
             ActiveSlot.MyItem = null;
+            controleDescricao.DesativarBotoes();
             Destroy(gameObject);
             
         }      

@@ -1,7 +1,7 @@
 /*
  * Loads a scene by build index with LoadSceneAsync inside a coroutine: as soon as the load begins it
  * hides originalScreen, shows loadingScreen, and hands the progress to the slider and, as a
- * percentage, to the text.
+ * percentage, to the text; once the load is done the loader removes itself.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -42,5 +42,6 @@ public class LevelLoader : MonoBehaviour
             progressText.text = Mathf.RoundToInt(progress * 100f) + "%";
             yield return null;
         }
+        Destroy(gameObject);
     } 
 }

@@ -57,8 +57,9 @@ public class NavegacaoAudio : MonoBehaviour
                 break;
             }
         }
-        // Forces the highlight and selection every frame for the first two sliders.
-        if(lastSelectedButtonIndex == 0 || lastSelectedButtonIndex == 1){
+        // Forces the highlight and selection every frame for the first two sliders, unless reset
+        // is picked.
+        if(!resetButonSelect && (lastSelectedButtonIndex == 0 || lastSelectedButtonIndex == 1)){
             lastSelectedButton.GetComponentInChildren<TextMeshProUGUI>().color = Color.yellow;
             lastSelectedButton.Select();
         }

@@ -118,11 +118,11 @@ public class RecipeController : MonoBehaviour
 
     bool CalcularProb()
     {   //Rolar o Dado
-        // prob is divided by 10 and compared against a roll from 1 to 10. With integer prob, 75
-        // becomes 7, so 75% succeeds 70% of the time; a prob below 10 never succeeds.
-        float prob = MeuRecipe.prob / 10;
-        // Random.Range with ints excludes the upper bound, so the roll runs from 1 to 10.
-        int dado = Random.Range(1,11);
+        // prob is a percentage compared against a roll from 1 to 100, so 75 succeeds on 75 rolls
+        // of the 100.
+        float prob = MeuRecipe.prob;
+        // Random.Range with ints excludes the upper bound, so the roll runs from 1 to 100.
+        int dado = Random.Range(1,101);
 
         if (prob >= dado)
             return true;

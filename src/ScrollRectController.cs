@@ -70,7 +70,7 @@ public class ScrollRectController : MonoBehaviour
         // Divides the index by the last index to get a fraction down the list, then inverts it
         // because 1 is the top of a vertical ScrollRect. With five buttons, index 1 gives 1/4 =
         // 0.25 and a target of 0.75.
-        float newScrollbarValue = (float)selectedButtonIndex / (buttons.Count - 1);
+        float newScrollbarValue = (float)selectedButtonIndex / Mathf.Max(1, buttons.Count - 1);
         targetScrollbarValue = 1f - newScrollbarValue;
     }
 
@@ -79,6 +79,10 @@ public class ScrollRectController : MonoBehaviour
         // Inverse of UpdateScrollRect: with five buttons, a value of 0.75 gives round(0.25 * 4) =
         // 1.
         selectedButtonIndex = Mathf.RoundToInt((1f - value) * (buttons.Count - 1));
+        // While the view is easing the value is the easing's own; once it stands still, a new value
+        // is the user's drag and becomes the target.
+        if (System.Math.Abs(currentVelocity) < 0.01f)
+            targetScrollbarValue = value;
     }
 
     /// <summary>

@@ -65,21 +65,37 @@ public class StatusPersonagem : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // NewGame is an instance field, so each new instance rolls fresh stats unless set to false
+        // A second character, from a scene holding it loaded again, leaves the kept one's stats.
+        if (ObjetoPersonagem != null)
+        {
+            Destroy(gameObject);
+            return;
+        }
+
+        // NewGame is an instance field, so each new character rolls fresh stats unless set to false
         // in the Inspector.
         if (NewGame)
         {
             Sorte = Random.Range(0, 101);
             GerarStatusPrimarios();
             nome = "???";
+            // The statics outlive the last game's character, so a new game starts them over.
+            Nivel = 1;
+            Gold = 0;
+            FaltaXp = 100;
+            PontosDisponiveis = 5;
+            PerForca = new int[6];
+            PerDmg = new int[6];
+            PerDefesa = new int[6];
+            PerVelocidade = new int[6];
             NewGame = false;
         }
 
         
 
 
-        // HP and MP are set to fixed values on every Start, even for a rolled maximum that
-        // differs.
+        // HP and MP are set to fixed values on every kept character's Start, even for a rolled
+        // maximum that differs.
         HpAtual = 45;
         MpAtual = 25;
 
@@ -307,6 +323,7 @@ public void CalcularXp(int XpReceive)
         XpAtualNv = FaltaXp;
 
         Nivel += 1;
+        CalcularStatus();
 
 
     }

@@ -45,16 +45,20 @@ namespace Game.Tests
             Assert.Contains("Texto \"Vitória!\"", host.Show("Batalha"));
             host.Run("click Prosseguir");
             Assert.DoesNotContain("Batalha", host.Show());
-            Assert.Equal(15, StatusPersonagem.HpAtual);
+            Assert.Equal(25, StatusPersonagem.HpAtual);
             host.Walk(0, 1, 0.1f);
             Assert.DoesNotContain("at (0.0, 3.1)", host.Show("Heroi"));
 
             host = Encounter(-1);
+            Play.Find<StatusPersonagem>().AumentarGold();
+            Play.Find<StatusPersonagem>().AumentarXp();
             host.Run("click Atacar", "click Atacar", "click Atacar", "click Atacar", "click Atacar");
             Assert.Contains("Texto \"Derrota...\"", host.Show("Batalha"));
             host.Run("click Reiniciar");
             Assert.Contains("-- scene 0", host.Show());
             Assert.Null(Play.Find<PlayerController>());
+            host.Run("click Novo Jogo", "wait 0.1", "click Pular", "wait 0.1");
+            Assert.Equal((1, 0, 100, 5), (StatusPersonagem.Nivel, StatusPersonagem.Gold, StatusPersonagem.FaltaXp, StatusPersonagem.PontosDisponiveis));
 
             host = Encounter(-1);
             host.Run("seed " + SeedWhere(() => UnityEngine.Random.Range(1f, 10f) > 5f), "click Fugir");

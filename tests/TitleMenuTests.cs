@@ -87,6 +87,8 @@ namespace Game.Tests
             Assert.Contains("Barra [scrollbar 1.00]", host.Show("Telacontroles"));
             host.Run("key DownArrow", "wait 0.3");
             Assert.Contains("Barra [scrollbar 0.20]", host.Show("Telacontroles"));
+            host.Run("set Barra 0.6", "wait 0.3");
+            Assert.Contains("Barra [scrollbar 0.60]", host.Show("Telacontroles"));
             host.Run("hover Controle2/Texto");
             Assert.Contains("\"Menu: Tab\" red", host.Show("Controle2"));
             host.Run("hover Telacontroles/Voltar");
@@ -154,6 +156,8 @@ namespace Game.Tests
             Assert.Contains("> Resetar [button]", host.Show("Telasom"));
             host.Run("action Navegar 0 -1");
             Assert.Contains("> Volume Geral [slider", host.Show("Telasom"));
+            host.Run("action Navegar 0 1", "wait 0.1");
+            Assert.Contains("> Resetar [button]", host.Show("Telasom"));
         }
 
         [Fact]

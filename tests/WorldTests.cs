@@ -75,6 +75,9 @@ namespace Game.Tests
             Assert.Contains("Nivel \"2\"", status);
             Assert.Contains("Xp \"112\"", status);
             Assert.Contains("Pontos \"9\"", status);
+            int hp = StatusPersonagem.HpAtual;
+            host.Run("scene 2");
+            Assert.Equal((2, hp), (StatusPersonagem.Nivel, StatusPersonagem.HpAtual));
         }
 
         [Fact]
@@ -106,8 +109,11 @@ namespace Game.Tests
             Play.Give(1, 2);
             host.Run("rclick Slot1/Item(Clone)", "click Descartar");
             Assert.Equal(2, Inventory.Singleton.ProcurarItens(1));
-            host.Run("click DescartarTudo");
-            Assert.Equal(1, Inventory.Singleton.ProcurarItens(1));
+            int hp = StatusPersonagem.HpAtual;
+            host.Run("click DescartarTudo", "click Usar");
+            Assert.Equal((1, hp), (Inventory.Singleton.ProcurarItens(1), StatusPersonagem.HpAtual));
+            host.Run("rclick Slot9/Item(Clone)", "click Usar", "click Usar");
+            Assert.Equal(hp + Mathf.RoundToInt(StatusPersonagem.Hp * 0.3f), StatusPersonagem.HpAtual);
 
             int forca = StatusPersonagem.ForcaFinal;
             host.Run("rclick Slot2/Item(Clone)", "click Equipar");
@@ -189,6 +195,7 @@ namespace Game.Tests
             Play.World();
             Play.Find<StatusPersonagem>().CalcularXp(250);
             Assert.Equal((3, 87, 15), (StatusPersonagem.Nivel, StatusPersonagem.FaltaXp, StatusPersonagem.PontosDisponiveis));
+            Assert.Equal(StatusPersonagem.Velocidade, StatusPersonagem.VelocidadeFinal);
         }
 
         [Fact]

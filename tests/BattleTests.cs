@@ -1,4 +1,3 @@
-using System;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -7,19 +6,12 @@ namespace Game.Tests
 {
     public class BattleTests
     {
-        static int SeedWhere(Func<bool> roll)
-        {
-            int seed = 0;
-            do UnityEngine.Random.InitState(++seed); while (!roll());
-            return seed;
-        }
-
         // Walks from the start into the northern grass (slime) or the southern one (wolf) with a seed whose first roll meets.
         static Host Encounter(int direction, params (int id, int count)[] items)
         {
             Host host = Play.World();
             foreach (var (id, count) in items) Play.Give(id, count);
-            host.Run("seed " + SeedWhere(() => UnityEngine.Random.value < 0.5f));
+            host.Run("seed " + Play.SeedWhere(() => UnityEngine.Random.value < 0.5f));
             host.Walk(0, direction, 0.6f);
             return host;
         }
@@ -50,8 +42,9 @@ namespace Game.Tests
             Assert.DoesNotContain("at (0.0, 3.1)", host.Show("Heroi"));
 
             host = Encounter(-1);
-            Play.Find<StatusPersonagem>().AumentarGold();
-            Play.Find<StatusPersonagem>().AumentarXp();
+            StatusPersonagem status = Play.Find<StatusPersonagem>();
+            status.AumentarGold();
+            status.AumentarXp();
             host.Run("click Atacar", "click Atacar", "click Atacar", "click Atacar", "click Atacar");
             Assert.Contains("Texto \"Derrota...\"", host.Show("Batalha"));
             host.Run("click Reiniciar");
@@ -61,7 +54,7 @@ namespace Game.Tests
             Assert.Equal((1, 0, 100, 5), (StatusPersonagem.Nivel, StatusPersonagem.Gold, StatusPersonagem.FaltaXp, StatusPersonagem.PontosDisponiveis));
 
             host = Encounter(-1);
-            host.Run("seed " + SeedWhere(() => UnityEngine.Random.Range(1f, 10f) > 5f), "click Fugir");
+            host.Run("seed " + Play.SeedWhere(() => UnityEngine.Random.Range(1f, 10f) > 5f), "click Fugir");
             Assert.DoesNotContain("Batalha", host.Show());
             Assert.False(PlayerController.ActiveBattle);
         }
@@ -148,7 +141,7 @@ namespace Game.Tests
         [Fact]
         public void RunningAwayNeedsAHigherRollWhenTheEnemyIsFaster()
         {
-            int seed = SeedWhere(() => UnityEngine.Random.Range(1f, 10f) is > 2f and <= 5f);
+            int seed = Play.SeedWhere(() => UnityEngine.Random.Range(1f, 10f) is > 2f and <= 5f);
             Host host = Encounter(-1);
             host.Run("seed " + seed, "click Fugir");
             Assert.True(PlayerController.ActiveBattle);
@@ -162,7 +155,7 @@ namespace Game.Tests
         {
             Host host = Encounter(1);
             host.Run("click Atacar", "click Atacar", "click Atacar", "click Prosseguir");
-            host.Run("seed " + SeedWhere(() => UnityEngine.Random.value < 0.5f));
+            host.Run("seed " + Play.SeedWhere(() => UnityEngine.Random.value < 0.5f));
             host.Walk(0, 1, 0.2f);
             Assert.True(PlayerController.ActiveBattle);
             string hud = host.Show("Batalha");

@@ -37,6 +37,14 @@ namespace Game.Tests
             for (int i = 0; i < count; i++) Inventory.Singleton.SpawnInventoryItem(Item(id));
         }
 
+        // The first seed from 1 up whose random numbers make roll true.
+        public static int SeedWhere(Func<bool> roll)
+        {
+            int seed = 0;
+            do UnityEngine.Random.InitState(++seed); while (!roll());
+            return seed;
+        }
+
         public static string Walk(this Host host, float x, float y, float seconds) =>
             host.Run(FormattableString.Invariant($"action Andar {x} {y}"), FormattableString.Invariant($"wait {seconds}"), "action Andar 0 0");
     }

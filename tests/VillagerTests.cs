@@ -60,9 +60,7 @@ namespace Game.Tests
             host.Run("click -", "click +", "click Resultado");
             Assert.Contains("NomeItem \"Espada de Ferro\"", host.Show("Forja(Clone)"));
 
-            int seed = 0;
-            do Random.InitState(++seed); while (Random.Range(1, 101) is <= 70 or > 75);
-            host.Run("seed " + seed, "click Forjar");
+            host.Run("seed " + Play.SeedWhere(() => Random.Range(1, 101) is > 70 and <= 75), "click Forjar");
             Assert.Equal((1, 1, 1), (Inventory.Singleton.ProcurarItens(4), Inventory.Singleton.ProcurarItens(5), Inventory.Singleton.ProcurarItens(6)));
             Assert.Contains("Feita \"+0\"", host.Show("Forja(Clone)"));
             host.Run("click Fechar", "wait 0.1");
@@ -118,8 +116,7 @@ namespace Game.Tests
         [Fact]
         public void MaterialsAreSpentWhenTheRollFails()
         {
-            int seed = 0;
-            do Random.InitState(++seed); while (Random.Range(1, 101) <= 50);
+            int seed = Play.SeedWhere(() => Random.Range(1, 101) > 50);
             Host host = Forge((4, 1), (5, 1));
             host.Run("click +#2", "seed " + seed, "click Forjar");
             Assert.Equal((0, 0, 0), (Inventory.Singleton.ProcurarItens(4), Inventory.Singleton.ProcurarItens(5), Inventory.Singleton.ProcurarItens(7)));

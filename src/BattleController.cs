@@ -106,10 +106,10 @@ public class BattleController : MonoBehaviour
         if(Enemie1.Stats.HpAtual>0)
         {
             
-            float Step = Player.Entity.Str*0;
-            float dano = Step - Enemie1.Stats.Def;
-            // Damage is Step minus the target's Def, and any result of zero or less becomes a flat
-            // 10. For example, Step 0 against Def 5 gives -5, so 10 HP is taken.
+            float ataque = Player.Entity.Str*0;
+            float dano = ataque - Enemie1.Stats.Def;
+            // Damage is ataque minus the target's Def, and any result of zero or less becomes a
+            // flat 10. For example, ataque 0 against Def 5 gives -5, so 10 HP is taken.
             if(dano <=0 )
                 dano = 10;
             Enemie1.Stats.HpAtual -=Mathf.CeilToInt(dano) ;
@@ -118,8 +118,8 @@ public class BattleController : MonoBehaviour
 
         if(Player.Entity.HpAtual>0 && Enemie1.Stats.HpAtual>0)
         {
-            float Step = Enemie1.Stats.Str*0;
-            float dano = Step - Player.Entity.Def;
+            float ataque = Enemie1.Stats.Str*0;
+            float dano = ataque - Player.Entity.Def;
             if(dano <=0 )
                 dano = 10;
             Player.Entity.HpAtual -=Mathf.CeilToInt(dano) ;

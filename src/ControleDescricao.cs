@@ -90,12 +90,12 @@ public class ControleDescricao : MonoBehaviour
     }
 
     //Botões referente ao tipo do item
-    public void AtivarBotoes(Vector2 transform)
+    public void AtivarBotoes(Vector2 posicao)
     {
         buttons.SetActive(true);
 
         // Places the buttons 180 units to the right of the clicked position.
-        buttons.transform.position = new Vector2(transform.x + 180, transform.y);
+        buttons.transform.position = new Vector2(posicao.x + 180, posicao.y);
 
         botaoEquipar.gameObject.SetActive(true);
         botaoUsar.gameObject.SetActive(true);

@@ -44,9 +44,9 @@ public class ForjaController : MonoBehaviour
         Controllers = new RecipeController[Recipes.Length];
         for (int i = 0; i < Recipes.Length; i++)
         {
-            RecipeController recipes = Instantiate(PrefabRecipe, transform).GetComponent<RecipeController>();
-            recipes.Initialize(Recipes[i], this);
-            Controllers[i] = recipes;
+            RecipeController controller = Instantiate(PrefabRecipe, transform).GetComponent<RecipeController>();
+            controller.Initialize(Recipes[i], this);
+            Controllers[i] = controller;
         }
     }
 

@@ -60,7 +60,7 @@ public class Inventory : MonoBehaviour
     /// Discards up to Quantidade units of the id, one per DescartarItem call, moving on to later
     /// slots once a stack runs out.
     /// </summary>
-    public void CriarItem(int _id, int Quantidade)
+    public void GastarItens(int _id, int Quantidade)
     {
         int quant = Quantidade;
         int j = 0;

@@ -82,28 +82,28 @@ public class InventoryItem : MonoBehaviour, IPointerClickHandler, IDragHandler
         controleDescricao.AtivarBotoes(transform.position);
         // Only active buttons are returned, so AtivarBotoes has to run first or none would be
         // found.
-        foreach (Button children in GameObject.FindObjectsOfType<Button>())
+        foreach (Button botao in GameObject.FindObjectsOfType<Button>())
         {
-            switch (children.name)
+            switch (botao.name)
             {
                 case "Usar":
-                    botaoUsar = children;
+                    botaoUsar = botao;
                     break;
 
                 case "Descartar":
-                    botaoDescartar = children;
+                    botaoDescartar = botao;
                     break;
 
                 case "DescartarTudo":
-                    botaoDescartarTudo = children;
+                    botaoDescartarTudo = botao;
                     break;
 
                 case "Equipar":
-                    botaoEquipar = children;
+                    botaoEquipar = botao;
                     break;
 
                 case "Desequipar":
-                    botaoDesequipar = children;
+                    botaoDesequipar = botao;
                     break; 
             }
         }

@@ -97,10 +97,9 @@ public class RecipeController : MonoBehaviour
                 {
                     if (Inventory.Singleton != null)
                     {   //Gasta os itens
-                        // CriarItem removes items here despite its name; each call discards up to
-                        // the given quantity of that id.
-                        Inventory.Singleton.CriarItem(MeuRecipe.Item01.item.Id, MeuRecipe.Item01.quant);
-                        Inventory.Singleton.CriarItem(MeuRecipe.Item02.item.Id, MeuRecipe.Item02.quant);
+                        // Each call discards up to the given quantity of that id.
+                        Inventory.Singleton.GastarItens(MeuRecipe.Item01.item.Id, MeuRecipe.Item01.quant);
+                        Inventory.Singleton.GastarItens(MeuRecipe.Item02.item.Id, MeuRecipe.Item02.quant);
 
                         //Se True, ganha um item novo
                         if (CalcularProb())

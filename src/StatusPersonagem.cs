@@ -346,8 +346,8 @@ public void CalcularXp(int XpReceive)
     public void AumentarEnergia()
     {
                     float AntigaEnergia = MpAtual;
-                    float AntigoEnergia = Mp;
-                    float auxEPorcentagem = AntigaEnergia / AntigoEnergia;
+                    float AntigoTotal = Mp;
+                    float auxEPorcentagem = AntigaEnergia / AntigoTotal;
 
 
                     Mp += 5;

@@ -146,7 +146,7 @@ namespace Game.Tests
             Play.Give(1, 7);
             Assert.Contains("Quant \"5\"", host.Show("Slot1"));
             Assert.Contains("Quant \"2\"", host.Show("Slot2"));
-            Inventory.Singleton.CriarItem(1, 3);
+            Inventory.Singleton.GastarItens(1, 3);
             host.Run("drag Slot2/Item(Clone)", "click Slot1");
             Assert.Contains("Quant \"4\"", host.Show("Slot1"));
             Assert.DoesNotContain("Item(Clone)", host.Show("Slot2"));
@@ -155,7 +155,7 @@ namespace Game.Tests
             host = Play.World();
             host.Run("action AbrirMenu", "click Inventario", "wait 0.2");
             Play.Give(1, 7);
-            Inventory.Singleton.CriarItem(1, 1);
+            Inventory.Singleton.GastarItens(1, 1);
             host.Run("drag Slot2/Item(Clone)", "click Slot1");
             Assert.Contains("Quant \"5\"", host.Show("Slot1"));
             Assert.Equal(5, Inventory.Singleton.ProcurarItens(1));

@@ -555,14 +555,12 @@ public class Inventory : MonoBehaviour
                     return true;
                 else
                 {   //Subtrair o espaço dos slots com itens já
-                    int quantEspaco = inventorySlots[i].MyItem.quant;
-                    int j = quantEspaco;
+                    int j = inventorySlots[i].MyItem.quant;
                     for (;j < inventorySlots[i].MyItem.MyItem.NumberStack;j++)
                     {
                         //Se ja ter espaço sobrando
                         if (quant == 0)
                             break;
-                        quantEspaco++;
                         quant--;
                     }
 

@@ -85,7 +85,6 @@ public class InventorySlot : MonoBehaviour, IPointerClickHandler
                             MyItem.quant--;
                             item.quant++;
                             item.AtualizarDesc(item);
-                            quantTotal--;
                         }
                     }
                     

@@ -17,7 +17,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Job13_NewGrassTileStartsABattleWithThatAreasEnemy()
+        public void NewGrassTileStartsABattleWithThatAreasEnemy()
         {
             Host host = Encounter(1);
             Assert.True(PlayerController.ActiveBattle);
@@ -27,7 +27,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Job14_AttackVictoryDefeatRestartAndRunAway()
+        public void AttackVictoryDefeatRestartAndRunAway()
         {
             Host host = Encounter(1);
             host.Run("click Atacar");
@@ -60,7 +60,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Job15_BattleItemsAndStatsPanel()
+        public void BattleItemsAndStatsPanel()
         {
             Host host = Encounter(1, (1, 1), (3, 1), (4, 1));
             host.Run("click Estatisticas");

@@ -8,7 +8,7 @@ namespace Game.Tests
     public class TitleMenuTests
     {
         [Fact]
-        public void Job1_TitleMenuPagesBackNewGameAndExit()
+        public void TitleMenuPagesBackNewGameAndExit()
         {
             Host host = Play.Title();
             Assert.Contains("> Novo Jogo [button]", host.Show());
@@ -32,7 +32,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Job2_GeneralOptionsApplySavesAndRestore()
+        public void GeneralOptionsApplySavesAndRestore()
         {
             string prefs = Play.NewPrefs();
             Host host = Play.Title(prefs);
@@ -57,7 +57,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Job3_VolumesReachTheMixerAreSavedRestoredAndReset()
+        public void VolumesReachTheMixerAreSavedRestoredAndReset()
         {
             string prefs = Play.NewPrefs();
             Host host = Play.Title(prefs);
@@ -73,7 +73,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Job4_ControlsPageScrollsEscapeReturnsAndKeysNavigate()
+        public void ControlsPageScrollsEscapeReturnsAndKeysNavigate()
         {
             Host host = Play.Title();
             host.Run("action Navegar 0 -1");
@@ -102,7 +102,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Job17_DropdownSampleShowsSelectionsOrError()
+        public void DropdownSampleShowsSelectionsOrError()
         {
             Host host = Play.Title();
             host.Run("scene 3", "click Mostrar");

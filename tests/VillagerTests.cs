@@ -26,7 +26,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Job9_VillagersTalkAndOpenTheForgeOrTheShop()
+        public void VillagersTalkAndOpenTheForgeOrTheShop()
         {
             Host host = Play.World();
             host.Walk(1, 0, 0.4f);
@@ -46,7 +46,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Job10_ForgeCountsSharedMaterialsCraftDescribeAndClose()
+        public void ForgeCountsSharedMaterialsCraftDescribeAndClose()
         {
             Host host = Forge((4, 3), (5, 2));
             string forge = host.Show("Forja(Clone)");
@@ -69,7 +69,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Job11_BuyShopCartWithinGoldCheckoutAndClose()
+        public void BuyShopCartWithinGoldCheckoutAndClose()
         {
             Host host = Shop("Comprar");
             Assert.Equal(5, host.Show("Itens").Split("Linha(Clone)").Length - 1);
@@ -85,7 +85,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Job12_SellShopRowsPricesSaleAndRebuild()
+        public void SellShopRowsPricesSaleAndRebuild()
         {
             Host host = Shop("Vender", 0, (1, 2), (4, 1), (6, 2));
             string shop = host.Show("Itens");

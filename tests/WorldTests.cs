@@ -7,7 +7,7 @@ namespace Game.Tests
     public class WorldTests
     {
         [Fact]
-        public void Job5_OpeningDialogueSkipAndContinueWithLoadingScreen()
+        public void OpeningDialogueSkipAndContinueWithLoadingScreen()
         {
             Host host = Play.Title();
             host.Run("scene 1");
@@ -28,7 +28,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Job6_HeroWalksAndIsBlockedWhileMenusAreOpen()
+        public void HeroWalksAndIsBlockedWhileMenusAreOpen()
         {
             Host host = Play.World();
             host.Walk(1, 0, 0.3f);
@@ -56,7 +56,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Job7_StatusPointsConfirmCancelGoldAndLevelUp()
+        public void StatusPointsConfirmCancelGoldAndLevelUp()
         {
             Host host = Play.World();
             int forca = StatusPersonagem.Forca;
@@ -81,7 +81,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Job8_InventoryGiveStackDragUseDiscardEquipAndDescribe()
+        public void InventoryGiveStackDragUseDiscardEquipAndDescribe()
         {
             Host host = Play.World();
             host.Run("action AbrirMenu", "click Inventario", "wait 0.2", "click Dar Item");
@@ -125,7 +125,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Job16_ExitToTitleFromThePauseMenu()
+        public void ExitToTitleFromThePauseMenu()
         {
             Host host = Play.World();
             host.Run("action AbrirMenu", "click Sair");

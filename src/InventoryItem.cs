@@ -330,9 +330,7 @@ public class InventoryItem : MonoBehaviour, IPointerClickHandler, IDragHandler
                 DesequiparItem();
             }
 
-            ActiveSlot.MyItem = null;
-            controleDescricao.DesativarBotoes();
-            Destroy(gameObject);
+            DescartarTudo();
             
         }      
     }

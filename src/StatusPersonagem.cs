@@ -117,14 +117,7 @@ public class StatusPersonagem : MonoBehaviour
 
         // Garante que o personagem seja reutilizado
         
-        if (ObjetoPersonagem == null)
-        {
-            ObjetoPersonagem = gameObject;
-        }
-        else
-        {
-            Destroy(gameObject);
-        }
+        ObjetoPersonagem = gameObject;
 
     }
 
